@@ -1,0 +1,8 @@
+// Stands in for Unity's scene manager.
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        public static void LoadScene(string sceneName) => Application.LoadLevel(sceneName);
+    }
+}
