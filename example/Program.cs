@@ -64,7 +64,7 @@ public static class Program
                 PlayerPrefs.SetString(pair[0], pair[1]);
             }
         }
-        Engine.Open(Engine.Scenes.FindIndex(s => s.name == scene));
+        Engine.Open(Engine.IndexOf(scene));
         Engine.RunFrame(Frame);
         Show();
     }

@@ -107,9 +107,9 @@ namespace UnityEngine
 
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-
-        public HeaderAttribute(string header) => this.header = header;
+        public HeaderAttribute(string header)
+        {
+        }
     }
 
     public class SerializeField : Attribute

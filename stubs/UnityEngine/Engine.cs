@@ -49,7 +49,7 @@ namespace UnityEngine
             Scenes[index].build();
         }
 
-        internal static int IndexOf(string name) => Scenes.FindIndex(s => s.name == name);
+        public static int IndexOf(string name) => Scenes.FindIndex(s => s.name == name);
 
         // A new run: no objects, no saved prefs, time running, the ad service not initialized.
         public static void Reset()
