@@ -21,7 +21,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (var behaviour in Objects.ToArray().SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.started).ToArray())
+            foreach (var behaviour in Objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.started).ToArray())
             {
                 behaviour.started = true;
                 behaviour.Send("Start");
