@@ -69,6 +69,9 @@ public class GamePlayTests : Run
         var noAd = (GameManager)Program.script;
         Do("wait 41", "RewardedVideo");
         Assert.True(noAd.VideoAdMessage.activeSelf && noAd.RewardedPopup.activeSelf);
+        float fill = noAd.Loading.fillAmount;
+        Do("wait 1");
+        Assert.Equal(fill + 50 * .003f, noAd.Loading.fillAmount, 0.01f);
     }
 
     [Fact]

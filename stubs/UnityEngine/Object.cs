@@ -77,6 +77,8 @@ namespace UnityEngine
         // Stops the coroutine that runs this very enumerator.
         public void StopCoroutine(IEnumerator routine) => Engine.Coroutines.RemoveAll(c => c.routine == routine);
 
+        public void StopAllCoroutines() => Engine.Coroutines.RemoveAll(c => c.owner == this);
+
         internal void Send(string message) =>
             GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
     }

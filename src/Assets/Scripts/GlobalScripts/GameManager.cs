@@ -995,6 +995,7 @@ public class GameManager : MonoBehaviour
             else
             {
                 VideoAdMessage.SetActive(true);
+                StopAllCoroutines();
                 StartCoroutine(TimerCall());
                 StartCoroutine(failTxt());
                 StopCoroutine(failTxt());
