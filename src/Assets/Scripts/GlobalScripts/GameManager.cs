@@ -777,9 +777,9 @@ public class GameManager : MonoBehaviour
 
                 if (time >= 100 && time <= 150)
                 {
-                    temp++;
+                    fishActiveTicks++;
                     print("Timer For Fishes Catching");
-                    if (temp == 1)
+                    if (fishActiveTicks == 1)
                     {
                         print("Fish Active");
                         ColorFishes[2].SetActive(true);
@@ -789,9 +789,9 @@ public class GameManager : MonoBehaviour
                 }
                 else if (time >= 60 && time < 90)
                 {
-                    newtemp++;
+                    fishHideTicks++;
                     print("Timer < 100");
-                    if (newtemp == 1)
+                    if (fishHideTicks == 1)
                     {
                         print(count);
                         print("Fish Hide Times Up");
@@ -804,8 +804,8 @@ public class GameManager : MonoBehaviour
             StartCoroutine(TimerCall());
         }
     }
-    int temp = 0;
-    int newtemp = 0;
+    int fishActiveTicks = 0;
+    int fishHideTicks = 0;
 
     public void UrgentPopup()
     {
